@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Regresar : MonoBehaviour 
+{
+		
+	public Regresar () {}
+
+	
+	
+	// Update is called once per frame
+	public virtual void Update () 
+	{
+		if(Input.GetKeyDown("space")) //Aqui hace la funcion para regresar a el menu
+			Application.LoadLevel (0); 
+	}
+}
