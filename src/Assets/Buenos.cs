@@ -84,8 +84,10 @@ public class Buenos : MonoBehaviour
 			if (dist < minimaDistancia)
 			{
 				if(!target.GetComponent<Enemigo>().Marcado)
+				{
 					busqueda = target.transform;
-				minimaDistancia = dist;
+					minimaDistancia = dist;
+				}
 			}
 		}
 		if(busqueda != null)
