@@ -227,6 +227,16 @@ public class Pruebas
 	}
 
 	[Fact]
+	public void Un_segundo_anticuerpo_marca_al_enemigo_libre_aunque_este_mas_lejos()
+	{
+		Anfitrion.Construir(1);
+		Hasta(() => Corazon.Puntos == 50);
+		Entrada("click 635 565", "click 478 300", "click 635 565", "click 478 248", "wait 0.02");
+		Assert.Equal(2, Buenos.Length);
+		Assert.All(Enemigos, e => Assert.True(e.GetComponent<Enemigo>().Marcado));
+	}
+
+	[Fact]
 	public void El_anticuerpo_3_no_se_mueve_ni_marca()
 	{
 		Anfitrion.Construir(1);
