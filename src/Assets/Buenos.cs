@@ -79,8 +79,7 @@ public class Buenos : MonoBehaviour
 		Transform busqueda = null;
 		foreach (GameObject target in Targets)
 		{
-			Vector3 dif = target.transform.position;
-			float dist = Vector3.Distance(dif, transform.position);
+			float dist = Vector3.Distance(target.transform.position, transform.position);
 			if (dist < minimaDistancia)
 			{
 				if(!target.GetComponent<Enemigo>().Marcado)

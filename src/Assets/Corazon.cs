@@ -185,8 +185,7 @@ public class Corazon : MonoBehaviour
 
 			if(!MsgErrorDP)                                                   //Si no hay mensaje  de error
 			{
-				int switchBueno = BuenosI;  //Dependiendo de los puntos te resta los puntos para ese anticuerpo
-				switch (switchBueno) {
+				switch (BuenosI) {  //Dependiendo de los puntos te resta los puntos para ese anticuerpo
 					case 0:
 						Puntos -= 25;
 						break;
@@ -227,8 +226,8 @@ public class Corazon : MonoBehaviour
 	{
 		if(Poner)//Si te dieron click en los botones
 		{
-			Rect r = new Rect(); //Le ponemos la imagen de la textura
-			r = new Rect(Input.mousePosition.x - Texturas[BuenosI].width / 8, Screen.height - Input.mousePosition.y - Texturas[BuenosI].height / 8, Texturas[BuenosI].width / 4, Texturas[BuenosI].height / 4);
+			//Le ponemos la imagen de la textura
+			Rect r = new Rect(Input.mousePosition.x - Texturas[BuenosI].width / 8, Screen.height - Input.mousePosition.y - Texturas[BuenosI].height / 8, Texturas[BuenosI].width / 4, Texturas[BuenosI].height / 4);
 		    GUI.DrawTexture(r, Texturas[BuenosI]);
 		}
 		GUI.Box (new Rect (Screen.width - 170,100,130,30), ("Oxigeno: "+Puntos));       //Dibujamos la caja del dinero

@@ -45,8 +45,7 @@ public class Enemigo : MonoBehaviour
 	{
 		if(rigidbody.velocity.y > 0)                //Si rebota hacia arriba se regresa abajo
 		{
-			int y = 0;
-			rigidbody.velocity = new Vector3(rigidbody.velocity.x, y, rigidbody.velocity.z);
+			rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0, rigidbody.velocity.z);
 		}
 
 		if(Nemesis == null)                         //Si no hay nemesis va hacia el objetivo y se mueve
@@ -66,14 +65,14 @@ public class Enemigo : MonoBehaviour
 					if(Nemesis.GetComponent<Buenos>().Tipo != 3)         //Si le pega a la unidad muerta no hace la animación
 						Nemesis.animation.Play("atacado");               //Si no le hacemos la animación de ataque
 					animation.Play("atacar");                            //Hacemos la animación de ataque
-                    if(Nemesis.gameObject.GetComponent<Buenos>().Vida - Dano <= 0)//QUITAMOS VIDA A LA UNIDAD SI LLEGA A 0 LA MATAMOS
+                    if(Nemesis.GetComponent<Buenos>().Vida - Dano <= 0)//QUITAMOS VIDA A LA UNIDAD SI LLEGA A 0 LA MATAMOS
 					{
                         Destroy(Nemesis);		
 						Nemesis = null;
 						Marcado = false;
 					}
 					else
-                        Nemesis.gameObject.GetComponent<Buenos>().Vida = Nemesis.gameObject.GetComponent<Buenos>().Vida - Dano;//QUITAMOS VIDA NORMAL
+                        Nemesis.GetComponent<Buenos>().Vida = Nemesis.GetComponent<Buenos>().Vida - Dano;//QUITAMOS VIDA NORMAL
 					MaloPelea = true;
 				}
 			}
@@ -84,11 +83,11 @@ public class Enemigo : MonoBehaviour
 					Nemesis.animation.Play("atacar");//Si no le hacemos la animación de ataque
 				animation.Play("atacar");            //Hacemos la animación de ataque
 
-				if(Vida - Nemesis.gameObject.GetComponent<Buenos>().Dano <= 0)//QUITAMOS VIDA AL MALO SI LLEGA A 0 LA MATAMOS
+				if(Vida - Nemesis.GetComponent<Buenos>().Dano <= 0)//QUITAMOS VIDA AL MALO SI LLEGA A 0 LA MATAMOS
 					Destroy(this.gameObject);
 
 				else
-					Vida = Vida - Nemesis.gameObject.GetComponent<Buenos>().Dano;//SI NO SE LE QUITA SU VIDA CORRESPONDIENTE
+					Vida = Vida - Nemesis.GetComponent<Buenos>().Dano;//SI NO SE LE QUITA SU VIDA CORRESPONDIENTE
 				MaloPelea = false;
 				AtaqueTiempo = 0;
 			}

@@ -64,7 +64,6 @@ namespace UnityEngine
 				Motor.escena.Add(this);
 		}
 
-		public GameObject gameObject => this;
 		public Animation animation => GetComponent<Animation>();
 		public T GetComponent<T>() where T : Component => (T)componentes.Find(c => c is T);
 
