@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Buenos : MonoBehaviour 
 {
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-[System.Serializable]
 public class Corazon : MonoBehaviour 
 {	
 	public GameObject[] Instanciadores;      //Este es los puntos donde aparecen

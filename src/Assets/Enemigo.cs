@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Enemigo : MonoBehaviour 
 {
 	public GameObject AMatar;				//Este es el objetivo principal
@@ -16,10 +15,6 @@ public class Enemigo : MonoBehaviour
 	private bool MaloPelea = false;			//Esto es para saber quien le pego al otro primero
 	internal bool Marcado = false;			//Esto es para saber si la unidad te esta atacando
 		
-	public Enemigo () 
-	{
-
-	}
 	
 	// Use this for Main filling
 	public virtual void Awake () 

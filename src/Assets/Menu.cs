@@ -1,10 +1,7 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Menu : MonoBehaviour 
 {
-
-	public Menu () {}
 
 	// Use this for initialization
 	public virtual void  Start () 

@@ -1,12 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Objetivo : MonoBehaviour 
 {
 	public GameObject Cor;			//Este es el archivo del corazon lo busca en awake
-	public Objetivo () 
-	{
-	}
 	
 	// Use this for Main filling
 	public virtual void Awake () 

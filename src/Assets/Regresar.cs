@@ -1,11 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Regresar : MonoBehaviour 
 {
 		
-	public Regresar () {}
-
 	
 	
 	// Update is called once per frame

@@ -1,12 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Volver : MonoBehaviour 
 {
 	public Texture btnTexture;
-	public Volver () 
-	{
-	}
 	
 	// Use this for initialization
 	public virtual void Start () 

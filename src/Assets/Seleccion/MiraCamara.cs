@@ -1,12 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class MiraCamara : MonoBehaviour 
 {
 	public Transform Objetivo;
-	public MiraCamara () 
-	{
-	}
 	
 	// Use this for initialization
 	public virtual void Start () 

@@ -1,12 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class MirarFijo : MonoBehaviour 
 {
 	public Transform target;
-	public MirarFijo () 
-	{
-	}
 
 	
 	// Update is called once per frame

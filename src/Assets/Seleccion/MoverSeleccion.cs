@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class MoverSeleccion : MonoBehaviour 
 {
 	public int gradosPorSegundo = 90;
@@ -8,9 +7,6 @@ public class MoverSeleccion : MonoBehaviour
 	public int direccion;
 	public float tiempo;
 	public int  nivel = 1;
-	public MoverSeleccion () 
-	{
-	}
 	
 	// Update is called once per frame
 	public virtual void Update () 
